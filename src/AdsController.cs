@@ -8,7 +8,8 @@ public class AdsController : MonoBehaviour {
     public static AdsController _adsController;
 
     /// <summary>
-    /// Set from outside this class; KeyToCheck unlocks only when it reads exactly "Shown".
+    /// Set to "Shown" by Reward when a rewarded video is watched to the end; KeyToCheck unlocks only
+    /// when it reads exactly "Shown".
     /// </summary>
     public static string videoResult = string.Empty;
 
@@ -16,6 +17,7 @@ public class AdsController : MonoBehaviour {
 	void Start () {
         // The static is set in Start, so other scripts reading it in their Awake see null.
         _adsController = this;
+        ConsoliAds.onRewardedVideoAdCompletedEvent += Reward;
 	}
 	
 	// Update is called once per frame
@@ -66,6 +68,7 @@ public class AdsController : MonoBehaviour {
 
     public void Reward()
     {
+        videoResult = "Shown";
     }
 
     public void MAIN_MENU()
