@@ -69,6 +69,12 @@ public static class Make
         return go.AddComponent<Camera>();
     }
 
+    /// <summary>An inactive holder for prefabs: a copy made by Instantiate stands at the root, active.</summary>
+    public static Transform Prefabs(string name = "Prefabs")
+    {
+        return Obj(name, null, 0, 0, 0, false).transform;
+    }
+
     public static Sprite Sprite(string name) { return new Sprite { name = name }; }
     public static Texture2D Texture(string name) { return new Texture2D(1, 1) { name = name }; }
     public static Material Material(string name) { return new Material(name); }
