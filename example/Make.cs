@@ -116,4 +116,25 @@ public static class Make
         foreach (var f in script.GetType().GetFields())
             if (f.FieldType == typeof(AudioSource)) f.SetValue(script, script.gameObject.AddComponent<AudioSource>());
     }
+
+    /// <summary>The inactive loading screen: a bar filled over three seconds that shows ad placement adInt past half and then loads LEVEL_NAME, with three cycling dots.</summary>
+    public static GameObject Loading(Transform canvas, int adInt)
+    {
+        var go = Ui("Loading", canvas, Screen.width / 2f, Screen.height / 2f, false);
+        Image(go);
+        var loading = go.AddComponent<LoadingManager>();
+        loading.imgToFill = Image(Ui("LoadingBar", go.transform, 0, -200));
+        loading.imgToFill.fillAmount = 0;
+        loading.timeInSeconds = 3;
+        loading.startFill = 0;
+        loading.endFill = 1;
+        loading.adInt = adInt;
+        loading.isHideOnComplete = false;
+        GameObject Dot(int i) { var d = Ui("Dot" + i, go.transform, 40 * i - 80, -260, false); Image(d); return d; }
+        var dots = go.AddComponent<LoadingDotAnim>();
+        dots.GO1 = Dot(1);
+        dots.GO2 = Dot(2);
+        dots.GO3 = Dot(3);
+        return go;
+    }
 }

@@ -68,7 +68,7 @@ namespace UnityEngine
                 double m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
                 double ex = Math.Asin(Math.Max(-1, Math.Min(1, -m12))), ey, ez;
                 if (Math.Abs(m12) < 0.99999) { ey = Math.Atan2(m02, m22); ez = Math.Atan2(m10, m11); }
-                else { ey = Math.Atan2(-m20, m00); ez = 0; }
+                else { ex = Math.Sign(-m12) * Math.PI / 2; ey = Math.Atan2(-m20, m00); ez = 0; }
                 return new Vector3(Deg(ex), Deg(ey), Deg(ez));
             }
         }
