@@ -214,11 +214,14 @@ public static class Kitchen
         return go;
     }
 
-    /// <summary>The collider toppings stick to; a drag onto it drops a topping there.</summary>
+    /// <summary>
+    /// The collider toppings stick to; a drag onto it drops a topping there. It is thin, facing the camera, so a press
+    /// on the pan it lies on still reaches the pan.
+    /// </summary>
     public static GameObject ToppingCollider(Transform parent, float x, float y, float z)
     {
         var c = Make.Obj("ToppingCollider", parent, x, y, z, true, "ToppingCollider");
-        Make.Box(c, 3);
+        Make.Box(c, 3).size = new Vector3(3, 3, 0.2f);
         return c;
     }
 }

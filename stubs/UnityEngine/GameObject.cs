@@ -94,7 +94,7 @@ namespace UnityEngine
                 MethodInfo m = Host.FindMethod(b.GetType(), methodName, hasValue);
                 if (m == null) continue;
                 received = true;
-                object r = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null);
+                object r = Host.Guard(() => m.Invoke(b, m.GetParameters().Length == 1 ? new[] { value } : null));
                 if (r is IEnumerator e) b.StartCoroutine(e);
             }
             if (!received && requireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
@@ -160,7 +160,7 @@ namespace UnityEngine
         internal void Step()
         {
             waitFor = null;
-            if (!routine.MoveNext()) { done = true; return; }
+            if (!(bool)Host.Guard(() => routine.MoveNext())) { done = true; return; }
             object y = routine.Current;
             resumeFrame = Host.frameCount + 1;
             resumeTime = 0;
@@ -178,7 +178,7 @@ namespace UnityEngine
         {
             MethodInfo m = Host.FindMethod(GetType(), method, false);
             if (m == null || m.GetParameters().Length != 0) return null;
-            object r = m.Invoke(this, null);
+            object r = Host.Guard(() => m.Invoke(this, null));
             if (r is IEnumerator e) StartCoroutine(e);
             return r;
         }

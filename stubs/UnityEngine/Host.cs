@@ -115,7 +115,7 @@ namespace UnityEngine
             foreach (var inv in invokes.Where(i => i.Value.time <= Time.now + 1e-6).ToArray())
             {
                 invokes.Remove(inv);
-                if (!inv.Key.destroyed) FindMethod(inv.Key.GetType(), inv.Value.name, false).Invoke(inv.Key, null);
+                if (!inv.Key.destroyed) Guard(() => FindMethod(inv.Key.GetType(), inv.Value.name, false).Invoke(inv.Key, null));
             }
             foreach (var o in pendingDestroy.ToArray()) DestroyNow(o);
             pendingDestroy.Clear();
@@ -226,6 +226,18 @@ namespace UnityEngine
                 if (c is MonoBehaviour b && c.gameObject.activeInHierarchy) b.Sleep();
                 c.destroyed = true;
                 c.gameObject.components.Remove(c);
+            }
+        }
+
+        /// <summary>Runs a script call; an exception it throws is logged and the frame goes on, as the engine does.</summary>
+        internal static object Guard(Func<object> call)
+        {
+            try { return call(); }
+            catch (Exception e)
+            {
+                if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+                Debug.LogError(e.GetType().Name + ": " + e.Message);
+                return false;
             }
         }
 

@@ -1,0 +1,67 @@
+using UnityEngine;
+using Xunit;
+
+public class PizzaTests
+{
+    static void Topping(string item, string onto) { Player.Hold(item); Player.Drag(onto); Player.Release(); }
+
+    [Fact]
+    public void PizzaIsMadeFromFlourToDoneScreen()
+    {
+        Game.Start("PizzaMaker");
+        Player.Wait(1);
+        Maker.Pour("FlourBag");
+        Player.Wait(1);
+        Maker.Mix();
+        Player.Wait(10);
+        Assert.True(Game.Logged("DoughRisen"));
+
+        Player.Press("RollingPin");
+        Player.Drag("RollingBoardEnd");
+        Player.Wait(3);
+        Player.Release();
+        Assert.True(Game.Find("RollingDough").transform.localScale.x >= 1.3f);
+        Player.Wait(3);
+        Assert.True(Game.Find("PizzaPan").activeSelf);
+
+        Maker.Pour("SauceBottle");
+        Player.Wait(1);
+        Maker.Pour("Cheese");
+        Assert.True(Game.Find("PizzaSauce").transform.localScale.x >= 1 && Game.Find("PizzaCheese").transform.localScale.x >= 1);
+        Player.Wait(2);
+        Topping("ToppingPepperoni", "ToppingCollider");
+        Topping("ToppingOlive", "ToppingSidebar");
+        Assert.Same(Game.Find("ToppingCollider").transform, Game.Find("Pepperoni(Clone)").transform.parent);
+        Assert.Null(Game.Find("Olive(Clone)"));
+
+        Player.Tap("DoneToppingButton");
+        Player.Wait(3);
+        Maker.Bake("PizzaPan");
+        Player.Wait(1);
+        var m = Game.Find("MANAGER_PizzaMaker").GetComponent<MANAGER_PizzaMaker>();
+        m.sliderLoafBake.value = 0.3f;
+        Assert.Equal(0.3f, m.matLoafBaked.GetColor("_Color").a, 3);
+        Assert.Equal(0.7f, m.matCheese.GetColor("_Color").a, 3);
+        Assert.Equal(0.7f, m.matSauce.GetColor("_Color").a, 3);
+        Player.Wait(8);
+        Assert.True(Game.Find("DonePopup").activeSelf);
+        Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
+    }
+
+    [Fact]
+    public void RollingPinStaysWithinItsLimits()
+    {
+        Game.Start("PizzaMaker");
+        Player.Key("A");
+        Player.Wait(10);
+        var pin = Game.Find("RollingPin").GetComponent<Pizza_RollingPin>();
+        Player.Press("RollingPin");
+        Player.Drag("RollingBoardEnd");
+        Assert.Equal(pin.limitXUpper, pin.transform.position.x);
+        Host.MoveMouse(new Vector3(0, Input.mousePosition.y, 0));
+        Host.Frame();
+        Assert.Equal(pin.limitXlower, pin.transform.position.x);
+        Player.Release();
+        Assert.True(pin.canMove);
+    }
+}
