@@ -21,7 +21,7 @@ public static class Player
     {
         Button b = Live(name).GetComponent<Button>();
         if (b == null || !b.interactable || !b.enabled) throw new ArgumentException(name + " is not a clickable button");
-        b.onClick.Invoke();
+        Host.Guard(() => { b.onClick.Invoke(); return null; });
         Host.Frame();
     }
 
@@ -30,7 +30,7 @@ public static class Player
     {
         GameObject go = Live(name);
         Host.MoveMouse(Host.ScreenPointOf(go));
-        go.GetComponent<Button>().onClick.Invoke();
+        Host.Guard(() => { go.GetComponent<Button>().onClick.Invoke(); return null; });
         Host.Press();
         Host.Frame();
     }

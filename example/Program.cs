@@ -14,6 +14,7 @@ public static class Program
         Host.Echo = true;
         Scenes.Register();
         if (args.Length > 0) Scenes.StartWithKept(args[0]); else Host.LoadScene("0");
+        Host.Frame();
         string line;
         while ((line = Console.ReadLine()) != null)
         {

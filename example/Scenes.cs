@@ -20,10 +20,10 @@ public static partial class Scenes
         Host.RegisterScene("PizzaMaker", PizzaMaker);
     }
 
-    /// <summary>Starts a scene with the objects that the splash keeps alive.</summary>
+    /// <summary>Starts a scene with the objects that the splash keeps alive (the splash makes its own).</summary>
     public static void StartWithKept(string name)
     {
-        Host.Build(Kept);
+        if (name != Names[0] && name != "0") Host.Build(Kept);
         Host.LoadScene(name);
     }
 

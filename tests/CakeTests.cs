@@ -93,7 +93,7 @@ public class CakeTests
     }
 
     [Fact]
-    public void KeyAJumpsToTheMixtureWhichPoursOnlyOnceOnThePan()
+    public void KeyAJumpsToTheMixtureWhichPoursOnlyOnThePan()
     {
         Game.Start("CakeMaker");
         Player.Key("A");

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,6 +20,7 @@ public static class Game
         MyConstants.LEVEL_NAME = null;
         MANAGER_HalloweenCandy.isAppleServing = false;
         GSSInAppPurchases.AnswerPaid = false;
+        typeof(ConsoliAds).GetField("onRewardedVideoAdCompletedEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
     }
 
     /// <summary>Starts the scene with the objects the splash keeps alive, and runs its first frame.</summary>

@@ -9,9 +9,10 @@ using Xunit;
 public class MenuTests
 {
     /// <summary>Starts the app at scene 0 as the example does: the splash itself creates the kept controllers.</summary>
-    static void StartApp(string prefsFolder = null, Action<LocalNotification> notification = null)
+    internal static void StartApp(string prefsFolder = null, Action<LocalNotification> notification = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
     {
         Game.Reset();
+        Host.SetPlatform(platform);
         if (prefsFolder != null) Host.SetPrefsFolder(prefsFolder);
         Host.LoadScene("0");
         notification?.Invoke(Game.Find("LocalNotification").GetComponent<LocalNotification>());

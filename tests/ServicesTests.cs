@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,15 +7,6 @@ using Xunit;
 public class ServicesTests
 {
     const string Java = "AndroidJava com.sdk.unity.google.gamecenter.GoogleGameCenter.";
-
-    /// <summary>Starts the splash (scene 0) on the given platform.</summary>
-    static void StartSplash(RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
-    {
-        Game.Reset();
-        Host.SetPlatform(platform);
-        Host.LoadScene("0");
-        Host.Frame();
-    }
 
     [Fact]
     public void EffectsFollowTheirFlagStopsAlwaysWorkAndMusicTracksExcludeEachOther()
@@ -81,7 +71,7 @@ public class ServicesTests
     [Fact]
     public void GameServicesSignInAchievementsLeaderboardScoresAndTopScoreOnAndroid()
     {
-        StartSplash(RuntimePlatform.Android);
+        MenuTests.StartApp(platform: RuntimePlatform.Android);
         Assert.True(Game.Logged(Java + "SetCallbackHandlerName(GooglePlayCenterWrapper)"));
         var wrapper = Game.Find(GooglePlayCenterWrapper.callbackName);
         int signedIn = 0, topScores = 0;
@@ -112,7 +102,7 @@ public class ServicesTests
     [Fact]
     public void SignInStartsOnlyOnLocalNetworkWhenSignedOutFailuresRaiseTheirEventsAndABadScoreRaisesNone()
     {
-        StartSplash(RuntimePlatform.Android);
+        MenuTests.StartApp(platform: RuntimePlatform.Android);
         int events = 0;
         Action count = () => events++;
         GooglePlayCenterWrapper.onSignInFailedEvent += count;
@@ -134,7 +124,8 @@ public class ServicesTests
         wrapper.SendMessage("onSignInFailedEventListener");
         wrapper.SendMessage("hasSignInErrorEventListener");
         Host.SetJavaAnswer("getScores", "A*ten");
-        Assert.IsType<FormatException>(Assert.ThrowsAny<Exception>(() => wrapper.SendMessage("onGetScoreSucceededEventListener")).GetBaseException());
+        wrapper.SendMessage("onGetScoreSucceededEventListener");
+        Assert.True(Game.Logged("Error: FormatException"));
         Assert.Equal(2, events);
         GooglePlayCenterWrapper.onSignInFailedEvent -= count;
         GooglePlayCenterWrapper.hasSignInErrorEvent -= count;
@@ -144,8 +135,7 @@ public class ServicesTests
     [Fact]
     public void SdkSamplePrintsItsAdsPurchaseAnswersUnpaidAndAWatchedVideoReachesItsHandler()
     {
-        typeof(ConsoliAds).GetField("onRewardedVideoAdCompletedEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-        StartSplash();
+        MenuTests.StartApp();
         foreach (var button in new[] { "ShowBanner", "HideBanner", "ShowExitAd", "ShowRewardedVideo", "ShowPauseAd", "ShowGamePlayAd", "ShowMainMenuAd", "LogEvent", "SendFeedback", "RateApp" })
             Player.Tap(button);
         Assert.Equal(new[] { "showBanner", "hideBanner", "showExitAd", "logScreen showExitAd", "showRewardedVideo", "showAd 3", "showAd 2", "showAd 1", "logScreen testScene", "sendFeedbackEmail", "openRateApp" },

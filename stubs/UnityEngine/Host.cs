@@ -230,7 +230,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs a script call; an exception it throws is logged and the frame goes on, as the engine does.</summary>
-        internal static object Guard(Func<object> call)
+        public static object Guard(Func<object> call)
         {
             try { return call(); }
             catch (Exception e)
