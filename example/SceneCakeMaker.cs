@@ -72,7 +72,7 @@ public static partial class Scenes
         return manager;
     }
 
-    /// <summary>The egg (Cake_Egg), waiting off screen above the bowl: one press cracks it into the bowl's items.</summary>
+    /// <summary>The egg (Cake_Egg): CanIntract brings it above the bowl, one press cracks it into `items` and then messages the manager.</summary>
     static GameObject Egg(GameObject items, GameObject sound, GameObject manager, string method)
     {
         Vector3 at = Kitchen.At(Kitchen.Ingredients, 0, 0.5f);

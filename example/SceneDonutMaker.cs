@@ -56,8 +56,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The butter bowl (Donut_ButterBowl), standing ready beside the mixing bowl: dragged onto the bowl's target,
-    /// it pours its butter into `items` and sends the manager ButterTransferd.
+    /// The mixing bowl's target (tagged "Bowl") and the butter bowl (Donut_ButterBowl), standing ready beside it: dragged
+    /// onto the target, it pours its butter into `items` and sends the manager ButterTransferd.
     /// </summary>
     static void ButterBowl(GameObject bowl, GameObject items, GameObject manager)
     {
