@@ -3,6 +3,9 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
+    /// <summary>The height of the cake's and the pie's ToppingCollider: pan -2, cake or pie +1, collider +1.5.</summary>
+    const float ToppingY = 0.5f;
+
     /// <summary>
     /// The cake: flour and sugar, the egg, the mixer, the mixture bowl poured into the cake pan,
     /// toppings on the cake, the oven.
@@ -29,12 +32,12 @@ public static partial class Scenes
         Make.Box(Make.Obj("CakePanTarget", pan.transform, 0, 1, 0, true, "CakePan"), 1.5f);
         var mixture = Kitchen.PourTool<Cake_MixtureBowl>("MixtureBowl", canvas, sound, Kitchen.At(Kitchen.Rise, 1.5f, 1), cake, manager, "CakeMixtureTransferedE");
         mixture.moveInPos = mixture.returningPos = Kitchen.At(Kitchen.Rise, 4, -1);
-        mixture.transform.position = Kitchen.At(Kitchen.Rise, 34, -1);
+        mixture.transform.position = Kitchen.At(Kitchen.Rise, 34, -1); // from the left its slide in would cross the target
         mixture.otherColliderTag = "CakePan";
         mixture.gameObject.SetActive(false);
         m.mixerBowl = mixture.gameObject;
 
-        m.pieToppingSidebar = Kitchen.ToppingSidebar(canvas, manager, Kitchen.At(Kitchen.Rise, -8, 0), 0.5f, "Cherry", "Strawberry", "Chocolate");
+        m.pieToppingSidebar = Kitchen.ToppingSidebar(canvas, manager, Kitchen.At(Kitchen.Rise, -8, 0), ToppingY, "Cherry", "Strawberry", "Chocolate");
         m.doneToppingButton = Make.Button("DoneTopping", canvas, 1150, 100, m.DonePieTopping, false).gameObject;
     }
 

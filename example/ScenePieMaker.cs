@@ -24,7 +24,7 @@ public static partial class Scenes
         m.pieGO = Make.Obj("Pie", pan.transform, 0, 1, 0, false);
         m.matLoafBaked = Make.Mesh(m.pieGO, 2).materials[1];
         Kitchen.ToppingCollider(m.pieGO.transform, 0, 1.5f, 0);
-        m.pieToppingSidebar = Kitchen.ToppingSidebar(canvas, manager, Kitchen.At(Kitchen.Rise, -8, 0), 0.5f, "Apple", "Blueberry", "Cream");
+        m.pieToppingSidebar = Kitchen.ToppingSidebar(canvas, manager, Kitchen.At(Kitchen.Rise, -8, 0), ToppingY, "Apple", "Blueberry", "Cream");
         m.doneToppingButton = Make.Button("DoneTopping", canvas, 1150, 100, m.DonePieTopping, false).gameObject;
     }
 

@@ -4,16 +4,6 @@ using static PastrySteps;
 
 public class PieTests
 {
-    /// <summary>Keys A then S: the pan is greased at once and the pie waits for toppings.</summary>
-    static void StartTopping()
-    {
-        Game.Start("PieMaker");
-        Player.Key("A");
-        Player.Wait(1.6f);
-        Player.Key("S");
-        Player.Wait(1.2f);
-    }
-
     [Fact]
     public void PieIsMixedToppedAndBaked()
     {
@@ -53,7 +43,11 @@ public class PieTests
     [Fact]
     public void PlacedToppingMovesOnlyWhileToppingIsAllowed()
     {
-        StartTopping();
+        Game.Start("PieMaker");
+        Player.Key("A");
+        Player.Wait(1.6f);
+        Player.Key("S");
+        Player.Wait(1.2f);
         Assert.False(Game.Find("DoneTopping").activeSelf);
         Topping("Apple");
         Assert.True(Game.Find("DoneTopping").activeSelf);
