@@ -29,6 +29,36 @@ public static class Kitchen
         return Make.Obj(managerName);
     }
 
+    /// <summary>
+    /// What every maker manager links: the camera and its stations, the bowl (returned) and its places, the
+    /// rising timer, the pan's places and the bake slider.
+    /// </summary>
+    public static GameObject Stations(MonoBehaviour manager, GameObject camera, Transform canvas, string bowlName)
+    {
+        dynamic m = manager;
+        m.cameraGO = camera;
+        m.cam_initialTransferPos = CameraMarker("CamIngredients", Ingredients);
+        m.camDoughMixerPos = CameraMarker("CamMixer", Mixer);
+        m.camDoughRisePos = CameraMarker("CamRise", Rise);
+        m.camBakingPos = CameraMarker("CamBaking", Baking);
+        Vector3 bowlAt = At(Ingredients, 0, -2);
+        var bowl = Make.Obj(bowlName, null, bowlAt.x, bowlAt.y, bowlAt.z);
+        m.bowlGO = bowl;
+        m.bowlIngredientsPos = Make.Marker("BowlIngredientsPos", null, bowlAt);
+        m.bowlDoughMixer = Make.Marker("BowlMixerPos", null, At(Mixer, -4, -2));
+        m.bowlDoughRise = Make.Marker("BowlRisePos", null, At(Rise, 0, -2));
+        Image fill;
+        m.timerGO = Timer(canvas, out fill);
+        m.imgOfTimerFill = fill;
+        m.breadInitialPos = Make.Marker("PanInitialPos", null, At(Rise, 0, -2));
+        m.breadBakingInitialPos = Make.Marker("PanBakingInitialPos", null, At(Baking, 0, -2));
+        m.breadBakingPos = Make.Marker("PanBakingPos", null, At(Baking, 0, 2));
+        Animator animator;
+        m.sliderLoafBake = BakeSlider(canvas, () => m.LoafBakeSliderValueChange(), out animator);
+        m._animSliderBaking = animator;
+        return bowl;
+    }
+
     /// <summary>The settings button that unfolds home and music buttons (SettingButtonsScript).</summary>
     static void Settings(Transform canvas)
     {
@@ -159,14 +189,6 @@ public static class Kitchen
         p.methodToCall = "StartBakingE";
         Make.Obj("Oven", null, At(Baking).x, 3, 10);
         return pan;
-    }
-
-    /// <summary>The pan's places: before the pour (station Rise), before and in the oven (station Baking).</summary>
-    public static void PanMarkers(out Transform initial, out Transform bakingInitial, out Transform baking)
-    {
-        initial = Make.Marker("PanInitialPos", null, At(Rise, 0, -2));
-        bakingInitial = Make.Marker("PanBakingInitialPos", null, At(Baking, 0, -2));
-        baking = Make.Marker("PanBakingPos", null, At(Baking, 0, 2), new Vector3(0, 0, 0));
     }
 
     /// <summary>The bake slider (its animator is off until baking) that reports its value to the manager.</summary>

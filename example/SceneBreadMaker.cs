@@ -37,40 +37,17 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// What the bread and pizza managers share: the camera and its stations, the bowl with its places, its items
-    /// (returned) and the dough that the mixer makes, the mixer, the rising timer, the pan's places and the bake slider.
+    /// What the bread and pizza managers share beyond the stations: the bowl's items (returned), the dough the
+    /// mixer makes and the mixer.
     /// </summary>
     static GameObject DoughKitchen(MonoBehaviour manager, GameObject camera, Transform canvas)
     {
         dynamic m = manager;
-        m.cameraGO = camera;
-        m.cam_initialTransferPos = Kitchen.CameraMarker("CamIngredients", Kitchen.Ingredients);
-        m.camDoughMixerPos = Kitchen.CameraMarker("CamMixer", Kitchen.Mixer);
-        m.camDoughRisePos = Kitchen.CameraMarker("CamRise", Kitchen.Rise);
-        m.camBakingPos = Kitchen.CameraMarker("CamBaking", Kitchen.Baking);
-
-        Vector3 bowlAt = Kitchen.At(Kitchen.Ingredients, 0, -2);
-        var bowl = Make.Obj("Bowl", null, bowlAt.x, bowlAt.y, bowlAt.z);
-        m.bowlGO = bowl;
-        m.bowlIngredientsPos = Make.Marker("BowlIngredientsPos", null, bowlAt);
-        m.bowlDoughMixer = Make.Marker("BowlMixerPos", null, Kitchen.At(Kitchen.Mixer, -4, -2));
-        m.bowlDoughRise = Make.Marker("BowlRisePos", null, Kitchen.At(Kitchen.Rise, 0, -2));
+        var bowl = Kitchen.Stations(manager, camera, canvas, "Bowl");
         var items = Make.Obj("BowlItems", bowl.transform);
         var dough = Make.Obj("Dough", bowl.transform, 0, 0.3f, 0, false);
         m.doughToRise = dough;
         m.mixerTop = Kitchen.MixerMachine("Mixer", Kitchen.At(Kitchen.Mixer), bowl, items, dough, manager.gameObject, "BowlDoughMade").gameObject;
-
-        Image fill;
-        m.timerGO = Kitchen.Timer(canvas, out fill);
-        m.imgOfTimerFill = fill;
-        Transform initial, bakingInitial, baking;
-        Kitchen.PanMarkers(out initial, out bakingInitial, out baking);
-        m.breadInitialPos = initial;
-        m.breadBakingInitialPos = bakingInitial;
-        m.breadBakingPos = baking;
-        Animator animator;
-        m.sliderLoafBake = Kitchen.BakeSlider(canvas, () => m.LoafBakeSliderValueChange(), out animator);
-        m._animSliderBaking = animator;
         return items;
     }
 }

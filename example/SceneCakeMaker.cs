@@ -42,36 +42,18 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// What the cake, donut and pie scenes share: the base, the manager T with its camera stations, the mixing
-    /// bowl and its places, the pan and its places, the timer and the bake slider.
+    /// What the cake, donut and pie scenes share: the base, the manager T with its stations and mixing bowl, the
+    /// pan and its place after baking.
     /// </summary>
     static T Bakery<T>(string panName, out Transform canvas, out GameObject sound, out GameObject bowl, out GameObject pan) where T : MonoBehaviour
     {
         var go = Kitchen.Base(typeof(T).Name, out GameObject camera, out canvas, out sound);
         T manager = go.AddComponent<T>();
         dynamic m = manager;
-        m.cameraGO = camera;
-        m.cam_initialTransferPos = Kitchen.CameraMarker("CamIngredientsPos", Kitchen.Ingredients);
-        m.camDoughMixerPos = Kitchen.CameraMarker("CamMixerPos", Kitchen.Mixer);
-        m.camDoughRisePos = Kitchen.CameraMarker("CamPanPos", Kitchen.Rise);
-        m.camBakingPos = Kitchen.CameraMarker("CamBakingPos", Kitchen.Baking);
-        Vector3 bowlAt = Kitchen.At(Kitchen.Ingredients, 0, -2);
-        bowl = Make.Obj("MixingBowl", null, bowlAt.x, bowlAt.y, bowlAt.z);
-        m.bowlGO = bowl;
-        m.bowlIngredientsPos = Make.Marker("BowlIngredientsPos", null, bowlAt);
-        m.bowlDoughMixer = Make.Marker("BowlMixerPos", null, Kitchen.At(Kitchen.Mixer, -4, -2));
-        m.bowlDoughRise = Make.Marker("BowlRisePos", null, Kitchen.At(Kitchen.Rise, 0, -2));
-        Kitchen.PanMarkers(out Transform initial, out Transform bakingInitial, out Transform baking);
-        m.breadInitialPos = initial;
-        m.breadBakingInitialPos = bakingInitial;
-        m.breadBakingPos = baking;
+        bowl = Kitchen.Stations(manager, camera, canvas, "MixingBowl");
         m.panAfterBakePos = Make.Marker("PanAfterBakePos", null, Kitchen.At(Kitchen.Rise, 0, -2));
         pan = Kitchen.Pan(panName, go);
         m.cakePan = pan;
-        m.timerGO = Kitchen.Timer(canvas, out Image fill);
-        m.imgOfTimerFill = fill;
-        m.sliderLoafBake = Kitchen.BakeSlider(canvas, () => m.LoafBakeSliderValueChange(), out Animator animator);
-        m._animSliderBaking = animator;
         return manager;
     }
 

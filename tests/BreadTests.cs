@@ -2,31 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The player's moves that the bread and pizza makers share.</summary>
-public static class Maker
-{
-    public static void Pour(string tool) { Player.Press(tool); Player.Wait(3); Player.Release(); Player.Wait(2); }
-
-    public static void Head(string onto) { Player.Press("Mixer"); Player.Drag(onto); Player.Release(); Player.Wait(2); }
-
-    public static void Click(string name) { Player.Press(name); Player.Release(); }
-
-    /// <summary>Lift, lower, start, stop, lift, lower.</summary>
-    public static void Mix()
-    {
-        Head("MixerUp");
-        Head("MixerDown");
-        Click("MixerButton");
-        Player.Wait(5.5f);
-        Click("MixerButton");
-        Player.Wait(1);
-        Head("MixerUp");
-        Head("MixerDown");
-    }
-
-    public static void Bake(string pan) { Player.Press(pan); Player.Drag("Oven"); Player.Release(); }
-}
-
 public class BreadTests
 {
     static void Spray(string spot) { Player.Press("OilSpray"); Player.Drag(spot); Player.Release(); Player.Wait(4.5f); }
@@ -34,7 +9,7 @@ public class BreadTests
     static void PourAll()
     {
         Player.Wait(1);
-        foreach (var tool in new[] { "FlourBag", "Salt", "Yeast" }) Maker.Pour(tool);
+        foreach (var tool in new[] { "FlourBag", "Salt", "Yeast" }) Steps.Pour(tool);
         Player.Wait(1);
     }
 
@@ -45,17 +20,14 @@ public class BreadTests
         PourAll();
         foreach (var item in new[] { "FlourInBowl", "SaltInBowl", "YeastInBowl" })
             Assert.True(Game.Find(item).transform.localScale.x >= 1);
-        Maker.Mix();
+        Steps.Mix("Mixer");
         Assert.True(Game.Logged("BowlDoughMade"));
         Player.Wait(11);
         Assert.True(Game.Logged("DoughRisen"));
         Assert.Equal(1.5f, Game.Find("Dough").transform.localScale.y, 2);
-        Spray("PanSpot2");
-        Spray("PanSpot1");
-        Player.Wait(3);
+        Steps.Spray(2);
         Assert.True(Game.Find("Bread").activeSelf);
-        Maker.Bake("LoafPan");
-        Player.Wait(9);
+        Steps.Bake("LoafPan");
         Assert.True(Game.Find("DonePopup").activeSelf);
         Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
 
@@ -88,7 +60,7 @@ public class BreadTests
         Player.Wait(3);
         Assert.InRange(Game.Find("FlourBag").GetComponent<Bread_FlourBag>().fillAmount, 0.2f, 0.9f);
         Assert.False(Game.Find("Salt").activeSelf);
-        Maker.Pour("FlourBag");
+        Steps.Pour("FlourBag");
         Assert.True(Game.Find("Salt").GetComponent<Bread_Salt>().canIntract);
     }
 
@@ -99,18 +71,20 @@ public class BreadTests
         PourAll();
         var dough = Game.Find("Dough");
         var motor = Game.Find("MixerMotor").GetComponent<TweenRotation>();
-        Maker.Click("MixerButton");
-        Maker.Head("MixerUp");
-        Maker.Click("MixerButton");
+        Steps.Click("MixerButton");
+        Steps.DragOnto("Mixer", "MixerUp");
+        Player.Wait(2);
+        Steps.Click("MixerButton");
         Assert.False(dough.activeSelf);
-        Maker.Head("MixerDown");
-        Maker.Click("MixerButton");
+        Steps.DragOnto("Mixer", "MixerDown");
+        Player.Wait(2);
+        Steps.Click("MixerButton");
         Assert.True(dough.activeSelf && motor.enabled);
         Player.Wait(2);
-        Maker.Click("MixerButton");
+        Steps.Click("MixerButton");
         Assert.True(motor.enabled);
         Player.Wait(3.5f);
-        Maker.Click("MixerButton");
+        Steps.Click("MixerButton");
         Assert.False(motor.enabled);
     }
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using Xunit;
-using static PastrySteps;
+using static Steps;
 
 public class DonutTests
 {

@@ -10,9 +10,9 @@ public class PizzaTests
     {
         Game.Start("PizzaMaker");
         Player.Wait(1);
-        Maker.Pour("FlourBag");
+        Steps.Pour("FlourBag");
         Player.Wait(1);
-        Maker.Mix();
+        Steps.Mix("Mixer");
         Player.Wait(10);
         Assert.True(Game.Logged("DoughRisen"));
 
@@ -24,9 +24,9 @@ public class PizzaTests
         Player.Wait(3);
         Assert.True(Game.Find("PizzaPan").activeSelf);
 
-        Maker.Pour("SauceBottle");
+        Steps.Pour("SauceBottle");
         Player.Wait(1);
-        Maker.Pour("Cheese");
+        Steps.Pour("Cheese");
         Assert.True(Game.Find("PizzaSauce").transform.localScale.x >= 1 && Game.Find("PizzaCheese").transform.localScale.x >= 1);
         Player.Wait(2);
         Topping("ToppingPepperoni", "ToppingCollider");
@@ -36,14 +36,12 @@ public class PizzaTests
 
         Player.Tap("DoneToppingButton");
         Player.Wait(3);
-        Maker.Bake("PizzaPan");
-        Player.Wait(1);
+        Steps.Bake("PizzaPan");
         var m = Game.Find("MANAGER_PizzaMaker").GetComponent<MANAGER_PizzaMaker>();
         m.sliderLoafBake.value = 0.3f;
         Assert.Equal(0.3f, m.matLoafBaked.GetColor("_Color").a, 3);
         Assert.Equal(0.7f, m.matCheese.GetColor("_Color").a, 3);
         Assert.Equal(0.7f, m.matSauce.GetColor("_Color").a, 3);
-        Player.Wait(8);
         Assert.True(Game.Find("DonePopup").activeSelf);
         Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
     }
