@@ -62,7 +62,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public enum KeyCode { None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape, Return }
@@ -86,7 +85,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
         public Transform transform { get { return collider is null ? null : collider.transform; } }
     }
 
@@ -94,7 +92,6 @@ namespace UnityEngine
     public abstract class ColliderBase : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
         internal abstract Vector3 LocalCenter { get; }
         internal abstract Vector3 LocalSize { get; }
 
@@ -179,7 +176,7 @@ namespace UnityEngine
             hit = default(RaycastHit);
             ColliderBase best = Host.Nearest(ray, c => c is Collider, out float dist);
             if (best is null) return false;
-            hit = new RaycastHit { collider = (Collider)best, distance = dist, point = ray.origin + ray.direction * dist };
+            hit = new RaycastHit { collider = (Collider)best, point = ray.origin + ray.direction * dist };
             return true;
         }
     }

@@ -32,8 +32,6 @@ namespace UnityEngine
             set { _localPosition = _parent is null ? value : _parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -81,7 +79,6 @@ namespace UnityEngine
 
         public Transform root { get { return _parent is null ? this : _parent.root; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
     }
 
     public class RectTransform : Transform { }
