@@ -192,7 +192,7 @@ public static class Kitchen
     }
 
     /// <summary>The bake slider (its animator is off until baking) that reports its value to the manager.</summary>
-    public static Slider BakeSlider(Transform canvas, UnityAction change, out Animator animator)
+    static Slider BakeSlider(Transform canvas, UnityAction change, out Animator animator)
     {
         var go = Make.Ui("BakeSlider", canvas, 640, 80);
         var slider = go.AddComponent<Slider>();
@@ -203,7 +203,7 @@ public static class Kitchen
     }
 
     /// <summary>The rising timer, waiting off screen, and its fill image.</summary>
-    public static GameObject Timer(Transform canvas, out Image fill)
+    static GameObject Timer(Transform canvas, out Image fill)
     {
         var timer = Make.Ui("Timer", Make.Ui("TimerSlot", canvas, 1100, 400).transform, 550, 0);
         fill = Make.Image(Make.Ui("TimerFill", timer.transform, 0, 0));

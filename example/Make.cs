@@ -101,13 +101,11 @@ public static class Make
     }
 
     /// <summary>The full-screen fade image that every scene holds.</summary>
-    public static Fade Fade(Transform canvas, bool delayFadeInStart = false)
+    public static Fade Fade(Transform canvas)
     {
         var go = Ui("Fade", canvas, Screen.width / 2f, Screen.height / 2f);
         Image(go);
-        var f = go.AddComponent<Fade>();
-        f.delayFadeInStart = delayFadeInStart;
-        return f;
+        return go.AddComponent<Fade>();
     }
 
     /// <summary>Every AudioSource field of the script gets its own source on the script's object.</summary>

@@ -110,13 +110,6 @@ namespace UnityEngine
             }
         }
 
-        internal bool Overlaps(ColliderBase o)
-        {
-            WorldBox(out Vector3 a0, out Vector3 a1);
-            o.WorldBox(out Vector3 b0, out Vector3 b1);
-            return a0.x <= b1.x && b0.x <= a1.x && a0.y <= b1.y && b0.y <= a1.y && a0.z <= b1.z && b0.z <= a1.z;
-        }
-
         /// <summary>Slab test; returns the distance along the ray or -1.</summary>
         internal float Hit(Ray ray)
         {
