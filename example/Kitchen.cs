@@ -191,7 +191,10 @@ public static class Kitchen
         return pan;
     }
 
-    /// <summary>The bake slider (its animator is off until baking) that reports its value to the manager.</summary>
+    /// <summary>
+    /// The bake slider that reports its value to the manager; its animator, off until baking, plays the clip
+    /// that takes the value from 0 to 1 over the 6 s bake.
+    /// </summary>
     static Slider BakeSlider(Transform canvas, UnityAction change, out Animator animator)
     {
         var go = Make.Ui("BakeSlider", canvas, 640, 80);
@@ -199,6 +202,7 @@ public static class Kitchen
         slider.onValueChanged.AddListener(v => change());
         animator = go.AddComponent<Animator>();
         animator.enabled = false;
+        animator.clip = t => slider.value = t / 6f;
         return slider;
     }
 

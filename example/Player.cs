@@ -70,6 +70,15 @@ public static class Player
     {
         GameObject go = Host.Find(name);
         if (go == null) return name + ": none";
-        return name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " position " + go.transform.position + " scale " + go.transform.localScale;
+        string shown = name + ": " + (go.activeInHierarchy ? "active" : "inactive") + " position " + go.transform.position + " scale " + go.transform.localScale;
+        Image image = go.GetComponent<Image>();
+        SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
+        Sprite sprite = image != null ? image.sprite : sr != null ? sr.sprite : null;
+        if (sprite != null) shown += " sprite " + sprite.name;
+        Renderer r = go.GetComponent<Renderer>();
+        if (r != null)
+            foreach (Material m in r.materials)
+                shown += "; material " + m.name + " texture " + (m.mainTexture == null ? "none" : m.mainTexture.name) + " colour " + m.GetColor("_Color");
+        return shown;
     }
 }

@@ -11,6 +11,7 @@ public static class Program
     {
         Host.Reset();
         Host.SetPrefsFolder(Path.Combine(Path.GetTempPath(), "game-prefs"));
+        Host.SetPlatform(RuntimePlatform.Android);
         Host.Echo = true;
         Scenes.Register();
         if (args.Length > 0) Scenes.StartWithKept(args[0]); else Host.LoadScene("0");

@@ -27,14 +27,12 @@ public class BreadTests
         Assert.Equal(1.5f, Game.Find("Dough").transform.localScale.y, 2);
         Steps.Spray(2);
         Assert.True(Game.Find("Bread").activeSelf);
-        Steps.Bake("LoafPan");
-        Assert.True(Game.Find("DonePopup").activeSelf);
-        Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
-
         var m = Game.Find("MANAGER_BreadMaker").GetComponent<MANAGER_BreadMaker>();
         Assert.Equal(0f, m.matLoafBaked.GetColor("_Color").a);
-        m.sliderLoafBake.value = 0.6f;
-        Assert.Equal(0.6f, m.matLoafBaked.GetColor("_Color").a, 3);
+        Steps.Bake("LoafPan");
+        Assert.Equal(1f, m.matLoafBaked.GetColor("_Color").a);
+        Assert.True(Game.Find("DonePopup").activeSelf);
+        Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
     }
 
     [Fact]

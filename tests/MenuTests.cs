@@ -8,11 +8,11 @@ using Xunit;
 /// <summary>The splash, the main menu and the level selection, played as a player would.</summary>
 public class MenuTests
 {
-    /// <summary>Starts the app at scene 0 as the example does: the splash itself creates the kept controllers.</summary>
-    internal static void StartApp(string prefsFolder = null, Action<LocalNotification> notification = null, RuntimePlatform platform = RuntimePlatform.LinuxPlayer)
+    /// <summary>Starts the app at scene 0 on the phone, as the example does: the splash itself creates the kept controllers.</summary>
+    internal static void StartApp(string prefsFolder = null, Action<LocalNotification> notification = null)
     {
         Game.Reset();
-        Host.SetPlatform(platform);
+        Host.SetPlatform(RuntimePlatform.Android);
         if (prefsFolder != null) Host.SetPrefsFolder(prefsFolder);
         Host.LoadScene("0");
         notification?.Invoke(Game.Find("LocalNotification").GetComponent<LocalNotification>());

@@ -38,10 +38,9 @@ public class PizzaTests
         Player.Wait(3);
         Steps.Bake("PizzaPan");
         var m = Game.Find("MANAGER_PizzaMaker").GetComponent<MANAGER_PizzaMaker>();
-        m.sliderLoafBake.value = 0.3f;
-        Assert.Equal(0.3f, m.matLoafBaked.GetColor("_Color").a, 3);
-        Assert.Equal(0.7f, m.matCheese.GetColor("_Color").a, 3);
-        Assert.Equal(0.7f, m.matSauce.GetColor("_Color").a, 3);
+        Assert.Equal(1f, m.matLoafBaked.GetColor("_Color").a);
+        Assert.Equal(0f, m.matCheese.GetColor("_Color").a);
+        Assert.Equal(0f, m.matSauce.GetColor("_Color").a);
         Assert.True(Game.Find("DonePopup").activeSelf);
         Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
     }

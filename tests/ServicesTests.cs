@@ -71,7 +71,7 @@ public class ServicesTests
     [Fact]
     public void GameServicesSignInAchievementsLeaderboardScoresAndTopScoreOnAndroid()
     {
-        MenuTests.StartApp(platform: RuntimePlatform.Android);
+        MenuTests.StartApp();
         Assert.True(Game.Logged(Java + "SetCallbackHandlerName(GooglePlayCenterWrapper)"));
         var wrapper = Game.Find(GooglePlayCenterWrapper.callbackName);
         int signedIn = 0, topScores = 0;
@@ -102,7 +102,7 @@ public class ServicesTests
     [Fact]
     public void SignInStartsOnlyOnLocalNetworkWhenSignedOutFailuresRaiseTheirEventsAndABadScoreRaisesNone()
     {
-        MenuTests.StartApp(platform: RuntimePlatform.Android);
+        MenuTests.StartApp();
         int events = 0;
         Action count = () => events++;
         GooglePlayCenterWrapper.onSignInFailedEvent += count;

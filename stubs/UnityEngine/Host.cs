@@ -16,6 +16,7 @@ namespace UnityEngine
         internal static List<string> sceneNames = new List<string>();
         static Dictionary<string, Action> builders = new Dictionary<string, Action>();
         internal static string pendingScene;
+        static List<string> resetFolders = new List<string>();
         internal static bool building;
         internal static int frameCount;
         internal static float frameStep = 1f / 60;
@@ -44,6 +45,7 @@ namespace UnityEngine
         /// <summary>Empties the world: objects, clock, input, log, scenes, answers, platform and a fresh prefs folder.</summary>
         public static void Reset()
         {
+            RemoveResetFolders(resetFolders.Count - 1);
             foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects.Clear(); coroutines.Clear(); invokes.Clear(); pendingDestroy.Clear(); touching.Clear();
             sceneNames.Clear(); builders.Clear(); javaAnswers.Clear(); Log.Clear(); keys.Clear(); pendingKeys.Clear();
@@ -54,7 +56,23 @@ namespace UnityEngine
             Screen.width = 1280; Screen.height = 720;
             Application.platform = RuntimePlatform.LinuxPlayer;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            SetPrefsFolder(Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N")));
+            resetFolders.Add(Path.Combine(Path.GetTempPath(), "game-prefs-" + Guid.NewGuid().ToString("N")));
+            SetPrefsFolder(resetFolders[resetFolders.Count - 1]);
+        }
+
+        static Host() { AppDomain.CurrentDomain.ProcessExit += (s, e) => RemoveResetFolders(resetFolders.Count); }
+
+        /// <summary>
+        /// Removes the prefs folders of the first `count` resets: a reset's folder goes when the next reset (or the
+        /// run) ends, so a second start after a reset may still read it.
+        /// </summary>
+        static void RemoveResetFolders(int count)
+        {
+            foreach (string folder in resetFolders.Take(count).ToArray())
+            {
+                if (Directory.Exists(folder)) Directory.Delete(folder, true);
+                resetFolders.Remove(folder);
+            }
         }
 
         public static void SetPrefsFolder(string folder) { Application.persistentDataPath = folder; }
@@ -95,7 +113,7 @@ namespace UnityEngine
             Build(builders[name]);
         }
 
-        /// <summary>Runs one frame: input, pointer events, triggers, Start, Update, coroutines, Invoke, destruction, scene swap.</summary>
+        /// <summary>Runs one frame: input, pointer events, triggers, Start, Update, coroutines, animators, Invoke, destruction, scene swap.</summary>
         public static void Frame()
         {
             frameCount++;
@@ -112,6 +130,11 @@ namespace UnityEngine
             foreach (var c in coroutines.ToArray())
                 if (!c.done && !c.owner.destroyed && c.owner.gameObject.activeInHierarchy && c.Ready) c.Step();
             coroutines.RemoveAll(c => c.done || c.owner.destroyed);
+            foreach (var a in Live<Animator>().Where(a => a.enabled && a.clip != null).ToArray())
+            {
+                a.played += frameStep;
+                Guard(() => { a.clip(a.played); return null; });
+            }
             foreach (var inv in invokes.Where(i => i.Value.time <= Time.now + 1e-6).ToArray())
             {
                 invokes.Remove(inv);

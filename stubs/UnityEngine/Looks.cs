@@ -49,7 +49,13 @@ namespace UnityEngine
         public bool Play() { isPlaying = true; return true; }
     }
 
-    public class Animator : Behaviour { }
+    /// <summary>Plays, while enabled, the clip its scene gives it, on the engine clock.</summary>
+    public class Animator : Behaviour
+    {
+        /// <summary>The scene's clip: it sets what it animates for the seconds played.</summary>
+        public System.Action<float> clip;
+        internal float played;
+    }
 
     public class ParticleSystem : Component
     {
