@@ -31,8 +31,7 @@ public class BreadTests
         Assert.Equal(0f, m.matLoafBaked.GetColor("_Color").a);
         Steps.Bake("LoafPan");
         Assert.Equal(1f, m.matLoafBaked.GetColor("_Color").a);
-        Assert.True(Game.Find("DonePopup").activeSelf);
-        Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
+        Steps.AssertDoneScreen();
     }
 
     [Fact]

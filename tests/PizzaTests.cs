@@ -41,8 +41,7 @@ public class PizzaTests
         Assert.Equal(1f, m.matLoafBaked.GetColor("_Color").a);
         Assert.Equal(0f, m.matCheese.GetColor("_Color").a);
         Assert.Equal(0f, m.matSauce.GetColor("_Color").a);
-        Assert.True(Game.Find("DonePopup").activeSelf);
-        Assert.True(Game.Logged("ConsoliAds: ShowInterstitial 4"));
+        Steps.AssertDoneScreen();
     }
 
     [Fact]
