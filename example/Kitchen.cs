@@ -52,7 +52,7 @@ public static class Kitchen
         m.imgOfTimerFill = fill;
         m.breadInitialPos = Make.Marker("PanInitialPos", null, At(Rise, 0, -2));
         m.breadBakingInitialPos = Make.Marker("PanBakingInitialPos", null, At(Baking, 0, -2));
-        m.breadBakingPos = Make.Marker("PanBakingPos", null, At(Baking, 0, 2));
+        m.breadBakingPos = Make.Marker("PanBakingPos", null, At(Baking, 0, 2), new Vector3(-20, 0, 0));
         Animator animator;
         m.sliderLoafBake = BakeSlider(canvas, () => m.LoafBakeSliderValueChange(), out animator);
         m._animSliderBaking = animator;

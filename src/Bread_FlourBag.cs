@@ -41,7 +41,8 @@ public class Bread_FlourBag : MonoBehaviour
         }
         isMouseDown = true;
         iTween.RotateTo(gameObject, iTween.Hash("rotation", rotateValue, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-        StartCoroutine(ParticleEmitE());
+        StopCoroutine("ParticleEmitE");
+        StartCoroutine("ParticleEmitE");
         soundGO.SendMessage(soundOnMethod);
     }
     void OnMouseUp()

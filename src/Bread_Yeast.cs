@@ -54,7 +54,8 @@ public class Bread_Yeast : MonoBehaviour {
 			capGO.transform.parent = null;
 			StartCoroutine (CapAnimationE());
 			iTween.RotateTo (gameObject, iTween.Hash ("rotation", rotateValue, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-			StartCoroutine (ParticleEmitE());
+			StopCoroutine ("ParticleEmitE");
+			StartCoroutine ("ParticleEmitE");
 			soundGO.SendMessage (soundOnMethod);
 		}
 	}

@@ -71,9 +71,10 @@ public class Cake_MixtureBowl : MonoBehaviour {
             isMouseDown = true;
 
             iTween.RotateTo(gameObject, iTween.Hash("rotation", rotateValue, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-            // Each press starts a new emitter coroutine; one already waiting out its delay also
-            // sees isMouseDown and adds to the same fill.
-            StartCoroutine(ParticleEmitE());
+            // Each press replaces the emitter coroutine of an earlier press, so only one adds to
+            // the fill.
+            StopCoroutine("ParticleEmitE");
+            StartCoroutine("ParticleEmitE");
             soundGO.SendMessage (soundOnMethod);
         }
 

@@ -47,9 +47,9 @@ public class CandyBox : MonoBehaviour
             isMouseDown = true;
             iTween.RotateTo(gameObject, iTween.Hash("rotation", rotateValue, "time", 0.5f, "islocal", true
                 , "easetype", iTween.EaseType.linear));
-            // Calling this on every press can start a new pouring coroutine while an older one is
-            // still running.
-            StartCoroutine(ParticleEmitE());
+            // A press stops the pouring coroutine of an earlier press before starting its own.
+            StopCoroutine("ParticleEmitE");
+            StartCoroutine("ParticleEmitE");
         }
     }
 
@@ -95,6 +95,7 @@ public class CandyBox : MonoBehaviour
             }
             yield return null;
         }
+        SoundController._instance.StopCandyMeltPieceBoxSound();
         particle.SetActive(false);
     }
 

@@ -33,8 +33,8 @@ public class GooglePlayCenterWrapper : MonoBehaviour {
     void Start()
 	{
 
-			Instance();
 			callbackName=this.transform.name;
+			Instance();
 			Debug.Log("HandlerName init with value " + callbackName);
 			topScoreInfo = new TopScore();
 

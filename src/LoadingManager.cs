@@ -24,10 +24,12 @@ public class LoadingManager : MonoBehaviour {
 	void OnEnable () {
 		// timeInSeconds covers 100 steps; for example 5 seconds gives a 0.05 second wait per step.
 		waitTime = timeInSeconds/100f;
-		// halfFill is half the range, not its midpoint; with startFill 0.2 and endFill 1 the ad
-		// fires just after 0.4.
-		halfFill = (endFill - startFill)/2f;
+		// halfFill is the range's midpoint; with startFill 0.2 and endFill 1 the ad fires just
+		// after 0.6.
+		halfFill = (startFill + endFill)/2f;
 		isLoading = true;
+		fillAmount = startFill;
+		adShown = false;
 		StartCoroutine (FillTimerE());
 	}
 
@@ -43,8 +45,7 @@ public class LoadingManager : MonoBehaviour {
 			}
 			//SCENE CHANGE
 			if (fillAmount >= endFill) {
-				// When hiding, isLoading stays true; OnEnable starts a fresh coroutine next time,
-				// and fillAmount and adShown keep their old values.
+				// When hiding, isLoading stays true; OnEnable starts a fresh fill and ad next time.
 				if (isHideOnComplete) {
 					gameObject.SetActive (false);
 				} else {

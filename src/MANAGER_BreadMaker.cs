@@ -185,7 +185,7 @@ public class MANAGER_BreadMaker : MonoBehaviour {
 	IEnumerator StartBakingE()
 	{
 		iTween.MoveTo(loafPan.gameObject, iTween.Hash("position", breadBakingPos.localPosition, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-		iTween.RotateTo (loafPan.gameObject, iTween.Hash ("rotation", breadBakingPos.localRotation, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
+		iTween.RotateTo (loafPan.gameObject, iTween.Hash ("rotation", breadBakingPos.localEulerAngles, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
 		_animSliderBaking.enabled = true;
 		yield return new WaitForSeconds (6f);
 		BakingDone ();

@@ -209,7 +209,7 @@ public class MANAGER_CakeMaker : MonoBehaviour {
     {
 
         iTween.MoveTo(cakePan.gameObject, iTween.Hash("position", breadBakingPos.localPosition, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-        iTween.RotateTo(cakePan.gameObject, iTween.Hash("rotation", breadBakingPos.localRotation, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(cakePan.gameObject, iTween.Hash("rotation", breadBakingPos.localEulerAngles, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
 
 
         _animSliderBaking.enabled = true;

@@ -214,7 +214,7 @@ public class MANAGER_DonutMaker : MonoBehaviour {
     {
 
         iTween.MoveTo(muffinPan.gameObject, iTween.Hash("position", breadBakingPos.localPosition, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
-        iTween.RotateTo(muffinPan.gameObject, iTween.Hash("rotation", breadBakingPos.localRotation, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
+        iTween.RotateTo(muffinPan.gameObject, iTween.Hash("rotation", breadBakingPos.localEulerAngles, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
 
 
         _animSliderBaking.enabled = true;

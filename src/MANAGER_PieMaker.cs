@@ -268,8 +268,7 @@ public class MANAGER_PieMaker : MonoBehaviour
                                         "islocal", true,
                                         "easetype", iTween.EaseType.linear));
 
-        // localRotation is a Quaternion passed where RotateTo takes a rotation value.
-        iTween.RotateTo(piePan.gameObject, iTween.Hash("rotation", breadBakingPos.localRotation,
+        iTween.RotateTo(piePan.gameObject, iTween.Hash("rotation", breadBakingPos.localEulerAngles,
                                                         "time", 0.5f,
                                                         "islocal", true,
                                                         "easetype", iTween.EaseType.linear));

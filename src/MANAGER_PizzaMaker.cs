@@ -398,7 +398,7 @@ public class MANAGER_PizzaMaker : MonoBehaviour
                                         "islocal", true,
                                         "easetype", iTween.EaseType.linear));
 
-        iTween.RotateTo(pizzaPan.gameObject, iTween.Hash("rotation", breadBakingPos.localRotation,
+        iTween.RotateTo(pizzaPan.gameObject, iTween.Hash("rotation", breadBakingPos.localEulerAngles,
                                                         "time", 0.5f,
                                                         "islocal", true,
                                                         "easetype", iTween.EaseType.linear));

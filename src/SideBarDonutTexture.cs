@@ -62,8 +62,8 @@ public class SideBarDonutTexture : MonoBehaviour
                 imgOfObject.enabled = true;
                 canRaycast = false;
                 imgToMove.SetActive(false);
-                // hit keeps the last raycast result, so letting go over empty space can still
-                // apply the texture to the last donut the pointer crossed.
+                // hit is this frame's raycast, reset on a miss, so letting go over empty space
+                // applies nothing.
                 if (hit.transform != null && hit.transform.tag == "Donut")
                 {
                     Debug.Log(hit.transform.gameObject.name);

@@ -22,7 +22,7 @@ public class SidebarAppleFace : MonoBehaviour {
 	void Update () {
 		if (canRaycast) {
 			// The drag image follows the pointer at its own local z depth; the ray is cast each
-			// frame so the last hit is kept for release.
+			// frame, so on release hit is where the pointer is now.
 			imgToMove.transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, imgToMove.transform.localPosition.z));
 			Ray ray = Camera.main.ScreenPointToRay (Input.mousePosition);
 			if (Physics.Raycast (ray, out hit)) {
@@ -37,8 +37,7 @@ public class SidebarAppleFace : MonoBehaviour {
 				imgOfObject.enabled = true;
 				canRaycast = false;
 				imgToMove.SetActive (false);
-				// hit keeps the last successful raycast, so a drop over empty space can still use
-				// an earlier hit on an apple.
+				// A miss resets hit, so a drop over empty space changes no apple.
 				if (hit.transform != null && hit.transform.tag == colliderTag) {
 					
 					Debug.Log (hit.transform.gameObject.name);

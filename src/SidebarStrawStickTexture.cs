@@ -42,8 +42,7 @@ public class SidebarStrawStickTexture : MonoBehaviour {
 				imgOfObject.enabled = true;
 				canRaycast = false;
 				imgToMove.SetActive (false);
-				// As in SidebarAppleFace, a stale hit from an earlier frame can still count as a
-				// drop on an apple.
+				// As in SidebarAppleFace, only this frame's hit counts as a drop on an apple.
 				if (hit.transform != null && hit.transform.tag == "AppleCollider") {
 					Debug.Log (hit.transform.gameObject.name);
 					// Sends the texture chosen through ChangeTexture; if none was chosen,

@@ -70,6 +70,7 @@ public class SoundController : MonoBehaviour
     public void DisableBgMusic()
     {
         _bgMusic.Stop();
+        _mainmenuMusic.Stop();
         MyUtils.SetBool(MyConstants.KEY_SOUND, false);
     }
 

@@ -100,6 +100,23 @@ public class MenuTests
     }
 
     [Fact]
+    public void AHidingLoaderEnabledAgainFillsFromItsStartAndShowsItsAdAgain()
+    {
+        Game.Start("MainMenu");
+        var loading = Game.Find("Loading");
+        loading.GetComponent<LoadingManager>().isHideOnComplete = true;
+        var bar = Game.Find("LoadingBar").GetComponent<Image>();
+        loading.SetActive(true);
+        Player.Wait(4);
+        Assert.False(loading.activeSelf);
+        loading.SetActive(true);
+        Player.Wait(0.5f);
+        Assert.True(loading.activeSelf && bar.fillAmount < 0.5f);
+        Player.Wait(1.5f);
+        Assert.Equal(2, Host.Log.Count(l => l == "ConsoliAds: ShowInterstitial 1"));
+    }
+
+    [Fact]
     public void SoundButtonFlipsIconSavedFlagAndMusic()
     {
         StartApp();

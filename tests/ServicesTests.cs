@@ -97,6 +97,10 @@ public class ServicesTests
         Assert.True(signedIn == 1 && topScores == 1);
         GooglePlayCenterWrapper.onSignInSucceededEvent -= onSignedIn;
         GooglePlayCenterWrapper.HighScoreGetwithPlayerNameSuccess -= onTopScore;
+
+        Make.Obj("GameCenter").AddComponent<GooglePlayCenterWrapper>();
+        Host.Frame();
+        Assert.True(Game.Logged(Java + "SetCallbackHandlerName(GameCenter)"));
     }
 
     [Fact]

@@ -48,7 +48,14 @@ public static class Steps
 
     public static void Topping(string name) { Player.Hold("Topping" + name); Player.Drag("ToppingCollider"); Player.Release(); }
 
-    public static void Bake(string pan) { DragOnto(pan, "Oven"); Player.Wait(9); }
+    /// <summary>The pan turns to the oven's pose as it slides in, then bakes.</summary>
+    public static void Bake(string pan)
+    {
+        DragOnto(pan, "Oven");
+        Player.Wait(1);
+        Assert.True(Game.Find(pan).transform.localEulerAngles == Game.Find("PanBakingPos").transform.localEulerAngles);
+        Player.Wait(8);
+    }
 
     public static void AssertDoneScreen()
     {

@@ -61,7 +61,6 @@ public class iTween : MonoBehaviour
         end = from;
         object v = args[kind == Kind.Move ? "position" : kind == Kind.Rotate ? "rotation" : "scale"];
         if (v is Vector3 vec) end = vec;
-        else if (v is Quaternion q) end = q.eulerAngles;
         else if (v is Transform t) end = local ? t.localPosition : t.position;
         if (args["x"] != null) end.x = Convert.ToSingle(args["x"]);
         if (args["y"] != null) end.y = Convert.ToSingle(args["y"]);
