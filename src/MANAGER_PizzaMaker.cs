@@ -62,9 +62,6 @@ public class MANAGER_PizzaMaker : MonoBehaviour
     public Vector3 toppingColliderInitialPos;
     public Vector3 toppingColliderBakedPos;
 
-    private float val;
-    private float f = 1;
-
     private void Start()
     {
         matLoafBaked.SetColor("_Color", new Color(1, 1, 1, 0));
@@ -351,9 +348,9 @@ public class MANAGER_PizzaMaker : MonoBehaviour
     {
         matLoafBaked.SetColor("_Color", new Color(1, 1, 1, sliderLoafBake.value));
 
-        val = f - sliderLoafBake.value;
-        matCheese.SetColor("_Color", new Color(1, 1, 1, val));
-        matSauce.SetColor("_Color", new Color(1, 1, 1, val));
+        float toppingAlpha = 1 - sliderLoafBake.value;
+        matCheese.SetColor("_Color", new Color(1, 1, 1, toppingAlpha));
+        matSauce.SetColor("_Color", new Color(1, 1, 1, toppingAlpha));
     }
 
     private IEnumerator OilSprayedE()

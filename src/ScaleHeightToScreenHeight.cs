@@ -28,7 +28,7 @@ public class ScaleHeightToScreenHeight : MonoBehaviour {
         transform.localScale = new Vector3(1f, 1f, 1f);
 
         // The sprite's height is used to fit it to the screen height.
-        float width = sr.sprite.bounds.size.y;
+        float height = sr.sprite.bounds.size.y;
 
 
         float worldScreenHeight = Camera.main.orthographicSize * 2.0f;
@@ -36,7 +36,7 @@ public class ScaleHeightToScreenHeight : MonoBehaviour {
         float worldScreenWidth = (worldScreenHeight / Screen.height) * Screen.width;
 
         Vector3 c1 = transform.localScale;
-        c1.y = worldScreenHeight / width;
+        c1.y = worldScreenHeight / height;
         transform.localScale = c1;
 
         // Width gets the same factor to keep the aspect ratio; z scale is set to 0.
