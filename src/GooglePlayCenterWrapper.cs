@@ -113,12 +113,7 @@ public class GooglePlayCenterWrapper : MonoBehaviour {
 	
 	public static bool isSignedIn()
 	{
-		bool result = false;
-		
-		result = googlePlayObject.Call<bool>("isSignedIn");			
-		
-		
-		return result;
+		return googlePlayObject.Call<bool>("isSignedIn");
 	}
 	public static void beginSignIn(){
 		// Sign-in starts only on local-network reachability, so on a carrier connection this does

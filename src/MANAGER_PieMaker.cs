@@ -159,7 +159,7 @@ public class MANAGER_PieMaker : MonoBehaviour
         StartCoroutine(GreaseLoafPanE());
     }
 
-    private System.Collections.IEnumerator GreaseLoafPanE()
+    private IEnumerator GreaseLoafPanE()
     {
         yield return new WaitForSeconds(0.5f);
 

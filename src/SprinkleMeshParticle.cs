@@ -38,7 +38,7 @@ public class SprinkleMeshParticle : MonoBehaviour {
     {
         for (int i = 0; i < 3; i++)
         {
-            var go = Instantiate(meshPrefab[sprinkleInt]) as GameObject;
+            GameObject go = Instantiate(meshPrefab[sprinkleInt]);
             // Parenting to parent first and zeroing the local position places the spawn at
             // parent's origin, and the reparent then keeps that world position.
             go.transform.parent = parent.transform;
