@@ -62,8 +62,8 @@ public class SelectionHalloweenCandy : MonoBehaviour {
 
 	public void Left () {
 		if (x < 900f) {
-			// Subtracting -900 adds 900, moving the strip right by one page.
-			x -= -900;
+			// Moves the strip right by one page.
+			x += 900;
 			iTween.MoveTo (levelParent.gameObject, iTween.Hash ("x", x, "time", 0.5f, "islocal", true, "easetype", iTween.EaseType.linear));
 		}
 	}
