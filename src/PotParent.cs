@@ -24,8 +24,8 @@ public class PotParent : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The melted item grows over 4 seconds while the solid item shrinks flat during the last 2 of
-	/// them.
+	/// The melted item grows over 4 seconds; the solid item starts shrinking flat 2 seconds in and
+	/// is hidden about 5 seconds in, before its shrink ends.
 	/// </summary>
 	IEnumerator MeltingE () {
 		yield return new WaitForSeconds (0.1f);
